@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
 using Microsoft.Win32;
-using Microsoft.Practices.Unity;
+using Unity;
 using Zensaro.AnalysisApplication.Infrastructure;
 using System.Collections.Generic;
 using System.IO;
