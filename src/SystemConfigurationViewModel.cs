@@ -155,9 +155,9 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
                                  IRegionManager regionManager, IEventAggregator eventAggregator, ILoggerFacade logger)
             : base()
         {
-            // The view model creates and owns its view and sets itself as the view's DataContext.
+            // The view model creates and owns its view and sets itself as the view's DataContext
+            // last, once the settings and commands that the bindings read exist.
             _view = new SystemConfigurationView();
-            _view.DataContext = this;
 
             this.logger = logger;
             this.regionManager = regionManager;
@@ -169,9 +169,10 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             InitializeControlStatus();
             SetConfigurationTab();
 
-            // eventAggregator is assigned last, so nothing above may raise CanExecute for Save,
-            // since that would dereference it while it is still null.
+            // eventAggregator is assigned before the view is bound, and nothing above may raise
+            // CanExecute for Save, since that would dereference it while it is still null.
             this.eventAggregator = eventAggregator;
+            _view.DataContext = this;
         }
 
         private void SetConfigurationTab()
