@@ -137,11 +137,13 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
         private void SelectedThemeChanged(object sender, EventArgs e)
         {
             // This runs on every change of the current theme, whether from the user or from
-            // SelectedTheme. The theme is applied immediately, before the user saves.
+            // SelectedTheme. The theme is applied immediately, before the user saves, and Save is
+            // re-evaluated.
             SelectedTheme = ThemesSource.CurrentItem as string;
             var themeManager = container.Resolve<IThemeManager>();
             themeManager.ApplyTheme(System.Windows.Application.Current, SelectedTheme);
             OnPropertyChanged("SelectedTheme");
+            ((DelegateCommand<object>)_SaveCommand).RaiseCanExecuteChanged();
         }
 
         /// <summary>
