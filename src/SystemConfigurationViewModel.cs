@@ -179,11 +179,11 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
 
         private void SetConfigurationTab()
         {
-            var transType = container.Resolve<IIxmelorTransmiss>();
-            string setMailServer = Zensaro.WorkflowFramework.UtilitiesHelper.GetConfigValueByKey(transType.SystemConfigurationFullName, IxmelorResource.ConfigSetProxyServerKey); 
+            var ixmelorTransmiss = container.Resolve<IIxmelorTransmiss>();
+            string setProxyServer = Zensaro.WorkflowFramework.UtilitiesHelper.GetConfigValueByKey(ixmelorTransmiss.SystemConfigurationFullName, IxmelorResource.ConfigSetProxyServerKey); 
             // The proxy group is hidden only when the config value is exactly "false". A missing
             // value or any other value leaves it visible.
-            if (!String.IsNullOrEmpty(setMailServer) && setMailServer == "false")
+            if (!String.IsNullOrEmpty(setProxyServer) && setProxyServer == "false")
             {
                 _view.GroupBoxProxyServer.Visibility = Visibility.Hidden;
             }
@@ -191,7 +191,7 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             bool isLibraryPathConfigurable = false;
             // The library path controls are changed only when the setting can be read. Otherwise
             // the view keeps its designed state.
-            if (Zensaro.WorkflowFramework.UtilitiesHelper.LibraryPathIsConfigurable(transType.SystemConfigurationFullName, out isLibraryPathConfigurable))
+            if (Zensaro.WorkflowFramework.UtilitiesHelper.LibraryPathIsConfigurable(ixmelorTransmiss.SystemConfigurationFullName, out isLibraryPathConfigurable))
             {
                 if (!isLibraryPathConfigurable)
                 {
@@ -487,12 +487,12 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
                 else
                 {
                     //return path without trailing backslash, for eg C:\Temp\Library\
-                    string orginalPath = Path.GetFullPath(ixmelorTransmiss.LibraryPath).ToUpper().TrimEnd('\\');
+                    string originalPath = Path.GetFullPath(ixmelorTransmiss.LibraryPath).ToUpper().TrimEnd('\\');
                     // Paths are compared after full-path resolution, upper-casing and
                     // trailing-backslash trimming. For example, "c:\temp\lib\" and "C:\Temp\Lib"
                     // count as equal.
                     string currentPath = Path.GetFullPath(LibraryFilePath).ToUpper().TrimEnd('\\');
-                    return !orginalPath.Equals(currentPath);
+                    return !originalPath.Equals(currentPath);
                 }                    
             }
         }
@@ -510,12 +510,12 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             // the command.
             bool equals = ((IComparable<ISystemConfigurationInfo>)_originalSystemInfo).CompareTo(_currentSystemInfo) == 0;
             bool result = !equals;
-            var ConfigurationChangedTag = eventAggregator.GetEvent<ConfigurationChangedAndNotSaved>();
+            var configurationChangedEvent = eventAggregator.GetEvent<ConfigurationChangedAndNotSaved>();
             TransferEventArgs t = new TransferEventArgs();
             t.ModuleName = "SystemConfigurationModule";
             t.TransType = TransferType.Render;
             t.SendContent = !result;
-            ConfigurationChangedTag.Publish(t);
+            configurationChangedEvent.Publish(t);
             // The backing field is written directly, not through SaveEnabled. Going through the
             // setter would raise CanExecuteChanged again from inside CanExecute.
             _SaveEnabled = result;
@@ -574,12 +574,12 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             // listeners that this screen has finished.
             mainRegion.Deactivate(_view);
 
-            var responseTag = eventAggregator.GetEvent<ResponseEvent>();
+            var responseEvent = eventAggregator.GetEvent<ResponseEvent>();
             TransferEventArgs t = new TransferEventArgs();
             t.ModuleName = "SystemConfigurationModule";
             t.TransType = TransferType.Send;
             t.SendContent = null;
-            responseTag.Publish(t);
+            responseEvent.Publish(t);
         }
 
         /// <summary>
