@@ -625,8 +625,7 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             var messageBoxService = container.Resolve<IMessageBoxService>().New();
 
             IxmelorValidCharCheck validCheck = new IxmelorValidCharCheck();
-            var textString = outputFolder ?? string.Empty;
-            if (!validCheck.CheckValidAndWideCharacters(textString))
+            if (!validCheck.CheckValidAndWideCharacters(outputFolder))
             {
                 messageBoxService.ShowWarning(validCheck.InvalidCharactersMsg);
                 return;
@@ -721,8 +720,7 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
             var messageBoxService = container.Resolve<IMessageBoxService>().New();
 
             IxmelorValidCharCheck validCheck = new IxmelorValidCharCheck();
-            var textString = outputFolder ?? string.Empty;
-            if (!validCheck.CheckValidAndWideCharacters(textString))
+            if (!validCheck.CheckValidAndWideCharacters(outputFolder))
             {
                 messageBoxService.ShowWarning(validCheck.InvalidCharactersMsg);
                 return;
@@ -772,8 +770,7 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
 
             string inputSamplePath = dialog.FileName;
             IxmelorValidCharCheck validCheck = new IxmelorValidCharCheck();
-            var textString = inputSamplePath ?? string.Empty;
-            if (!validCheck.CheckValidAndWideCharacters(textString))
+            if (!validCheck.CheckValidAndWideCharacters(inputSamplePath))
             {
                 messageBoxService.ShowWarning(validCheck.InvalidCharactersMsg);
                 return;
@@ -837,7 +834,7 @@ namespace Zensaro.AnalysisApplication.SystemConfiguration
         {
             // Remove is enabled whenever the list is non-empty, even with no selection. The
             // handler itself rejects a missing selection.
-            return _currentSystemInfo.InputSamplePaths.ToList().Any();
+            return _currentSystemInfo.InputSamplePaths.Any();
         }
 
         /// <summary>
